@@ -1,0 +1,124 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using Xunit;
+
+namespace ASCOM.PelveRen.Tests
+{
+    // Connect, move and read the position over the serial line, against the stand-in wheel
+    // (7 slots) that stubs/run puts behind WHEEL_PORT.
+    public class WheelTests : IDisposable
+    {
+        FilterWheel wheel;
+
+        FilterWheel Connect(string motion = "FWD")
+        {
+            Driver.Profile("ComPort", Driver.WheelPort, "Size", "7", "Motion", motion);
+            wheel = new FilterWheel();
+            wheel.Connected = true;
+            return wheel;
+        }
+
+        // Moves and polls as a client does; returns the readings until the wheel arrives.
+        static string MoveTo(FilterWheel wheel, short position)
+        {
+            wheel.Position = position;
+            string readings = "";
+            Stopwatch watch = Stopwatch.StartNew();
+            short now;
+            do
+            {
+                now = wheel.Position;
+                readings += now + " ";
+                Thread.Sleep(50);
+            } while (now == -1 && watch.ElapsedMilliseconds < 10000);
+            return readings.Trim();
+        }
+
+        public void Dispose()
+        {
+            if (wheel != null)
+            {
+                wheel.Connected = false;
+                wheel.Dispose();
+            }
+        }
+
+        [Fact]
+        public void ConnectReadsTheWheelsFilterAndReconnects()
+        {
+            Connect();
+            MoveTo(wheel, 0);
+            Assert.True(wheel.Connected);
+            Assert.Equal(0, wheel.Position);
+
+            wheel.Connected = false;
+            Assert.False(wheel.Connected);
+            wheel.Connected = true;
+            Assert.True(wheel.Connected);
+            Assert.Equal(0, wheel.Position);
+        }
+
+        [Fact]
+        public void PositionIsMinusOneWhileTheWheelTurnsThenTheNewPosition()
+        {
+            Connect();
+            MoveTo(wheel, 0);
+            string readings = MoveTo(wheel, 2);
+            Assert.StartsWith("-1 ", readings);
+            Assert.EndsWith(" 2", readings);
+            wheel.Connected = false;
+            wheel.Connected = true;
+            Assert.Equal(2, wheel.Position);
+        }
+
+        [Theory]
+        [InlineData("FWD", "frame A5 01 87 2D", "move from 1 to 7 backward, 1 slots")]
+        [InlineData("REV", "frame A5 01 07 AD", "move from 1 to 7 forward, 6 slots")]
+        public void TwoWayMotionSetsBit7OfTheMove(string motion, string frame, string move)
+        {
+            Connect(motion);
+            MoveTo(wheel, 0);
+            long logStart = new FileInfo(Environment.GetEnvironmentVariable("WHEEL_LOG")).Length;
+            MoveTo(wheel, 6);
+            string log;
+            using (var reader = new StreamReader(new FileStream(Environment.GetEnvironmentVariable("WHEEL_LOG"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+            {
+                reader.BaseStream.Seek(logStart, SeekOrigin.Begin);
+                log = reader.ReadToEnd();
+            }
+            Assert.Contains(frame + "\n" + move, log);
+        }
+
+        [Fact]
+        public void AMovePastTheLastSlotIsRefusedAndThePositionStaysReadable()
+        {
+            Connect();
+            MoveTo(wheel, 3);
+            var boxes = Driver.WithForms(() => Assert.Throws<InvalidValueException>(() => wheel.Position = 7));
+            Assert.NotEmpty(boxes);
+            Assert.Equal(3, wheel.Position);
+            Assert.Equal(3, wheel.Position);
+        }
+
+        [Fact]
+        public void ConnectingToAPortThatDoesNotExistFails()
+        {
+            Driver.Profile("ComPort", "/dev/ttyUSB_missing", "Size", "7");
+            FilterWheel missing = new FilterWheel();
+            var boxes = Driver.WithForms(() => Assert.Throws<IOException>(() => missing.Connected = true));
+            Assert.Contains("SxFW Ascom Driver Exception", boxes);
+            Assert.False(missing.Connected);
+            missing.Dispose();
+        }
+
+        [Fact]
+        public void DisposeDropsTheConnection()
+        {
+            Connect();
+            wheel.Dispose();
+            Assert.False(wheel.Connected);
+        }
+    }
+}
