@@ -75,11 +75,17 @@ namespace ASCOM.PelveRen.Tests
             return (T)form.Controls.Find(name, true).Single();
         }
 
-        public static int InitialiseFrames()
+        // What the stand-in wheel has logged so far: a line per frame it got.
+        public static string WheelLog()
         {
             string log = Environment.GetEnvironmentVariable("WHEEL_LOG");
             using (var reader = new System.IO.StreamReader(new System.IO.FileStream(log, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite)))
-                return reader.ReadToEnd().Split('\n').Count(line => line.StartsWith("frame A5 03"));
+                return reader.ReadToEnd();
+        }
+
+        public static int InitialiseFrames()
+        {
+            return WheelLog().Split('\n').Count(line => line.StartsWith("frame A5 03"));
         }
     }
 }

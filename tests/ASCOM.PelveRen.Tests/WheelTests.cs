@@ -49,15 +49,17 @@ namespace ASCOM.PelveRen.Tests
         public void ConnectReadsTheWheelsFilterAndReconnects()
         {
             Connect();
-            MoveTo(wheel, 0);
             Assert.True(wheel.Connected);
-            Assert.Equal(0, wheel.Position);
-
+            MoveTo(wheel, 4);
             wheel.Connected = false;
             Assert.False(wheel.Connected);
             wheel.Connected = true;
             Assert.True(wheel.Connected);
-            Assert.Equal(0, wheel.Position);
+            wheel.Connected = false;
+            wheel.Dispose();
+
+            Connect();
+            Assert.Equal(4, wheel.Position);
         }
 
         [Fact]
@@ -68,9 +70,6 @@ namespace ASCOM.PelveRen.Tests
             string readings = MoveTo(wheel, 2);
             Assert.StartsWith("-1 ", readings);
             Assert.EndsWith(" 2", readings);
-            wheel.Connected = false;
-            wheel.Connected = true;
-            Assert.Equal(2, wheel.Position);
         }
 
         [Theory]
@@ -80,14 +79,9 @@ namespace ASCOM.PelveRen.Tests
         {
             Connect(motion);
             MoveTo(wheel, 0);
-            long logStart = new FileInfo(Environment.GetEnvironmentVariable("WHEEL_LOG")).Length;
+            int logStart = Driver.WheelLog().Length;
             MoveTo(wheel, 6);
-            string log;
-            using (var reader = new StreamReader(new FileStream(Environment.GetEnvironmentVariable("WHEEL_LOG"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
-            {
-                reader.BaseStream.Seek(logStart, SeekOrigin.Begin);
-                log = reader.ReadToEnd();
-            }
+            string log = Driver.WheelLog().Substring(logStart);
             Assert.Contains(frame + "\n" + move, log);
         }
 
