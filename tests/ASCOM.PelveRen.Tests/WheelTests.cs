@@ -12,12 +12,11 @@ namespace ASCOM.PelveRen.Tests
     {
         FilterWheel wheel;
 
-        FilterWheel Connect(string motion = "FWD")
+        void Connect(string motion = "FWD")
         {
             Driver.Profile("ComPort", Driver.WheelPort, "Size", "7", "Motion", motion);
             wheel = new FilterWheel();
             wheel.Connected = true;
-            return wheel;
         }
 
         // Moves and polls as a client does; returns the readings until the wheel arrives.
@@ -92,7 +91,6 @@ namespace ASCOM.PelveRen.Tests
             MoveTo(wheel, 3);
             var boxes = Driver.WithForms(() => Assert.Throws<InvalidValueException>(() => wheel.Position = 7));
             Assert.NotEmpty(boxes);
-            Assert.Equal(3, wheel.Position);
             Assert.Equal(3, wheel.Position);
         }
 
