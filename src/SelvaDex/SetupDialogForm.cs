@@ -150,50 +150,49 @@ public class SetupDialogForm : System.Windows.Forms.Form
 		}
 
 		public int offsetForFocus1{
-			// Convert.ToInt32 throws FormatException on text the numeric box still allows, such as
-			// an empty string or a lone "-", and OverflowException on values outside the int
-			// range. Convert.ToInt32 returns 0 only for null.
-			get{return Convert.ToInt32(textBoxFocus0.Text);}
+			// Text that is not a whole number, such as an empty box, a lone "-" or a value
+			// outside the int range, reads as 0.
+			get{int offset; int.TryParse(textBoxFocus0.Text, out offset); return offset;}
 			set {	textBoxFocus0.Text = Convert.ToString(value);}
 		}
 		public int offsetForFocus2{
-			get{return Convert.ToInt32(textBoxFocus1.Text);}
+			get{int offset; int.TryParse(textBoxFocus1.Text, out offset); return offset;}
 			set {textBoxFocus1.Text =  Convert.ToString(value);}
 		}
 		public int offsetForFocus3{
-			get{return Convert.ToInt32(textBoxFocus2.Text);}
+			get{int offset; int.TryParse(textBoxFocus2.Text, out offset); return offset;}
 			set {textBoxFocus2.Text =  Convert.ToString(value);}
 		}
 		public int offsetForFocus4{
-			get{return Convert.ToInt32(textBoxFocus3.Text);}
+			get{int offset; int.TryParse(textBoxFocus3.Text, out offset); return offset;}
 			set {textBoxFocus3.Text =  Convert.ToString(value);}
 		}
 		public int offsetForFocus5{
-			get{return Convert.ToInt32(textBoxFocus4.Text);}
+			get{int offset; int.TryParse(textBoxFocus4.Text, out offset); return offset;}
 			set {textBoxFocus4.Text =  Convert.ToString(value);}
 		}
 		public int offsetForFocus6{
-			get{return Convert.ToInt32(textBoxFocus5.Text);}
+			get{int offset; int.TryParse(textBoxFocus5.Text, out offset); return offset;}
 			set {textBoxFocus5.Text =  Convert.ToString(value);}
 		}
 		public int offsetForFocus7{
-			get{return Convert.ToInt32(textBoxFocus6.Text);}
+			get{int offset; int.TryParse(textBoxFocus6.Text, out offset); return offset;}
 			set {textBoxFocus6.Text =  Convert.ToString(value);}
 		}
 		public int offsetForFocus8{
-			get{return Convert.ToInt32(textBoxFocus7.Text);}
+			get{int offset; int.TryParse(textBoxFocus7.Text, out offset); return offset;}
 			set {textBoxFocus7.Text =  Convert.ToString(value);}
 		}
 		public int offsetForFocus9{
-			get{return Convert.ToInt32(textBoxFocus8.Text);}
+			get{int offset; int.TryParse(textBoxFocus8.Text, out offset); return offset;}
 			set {textBoxFocus8.Text =  Convert.ToString(value);}
 		}
 		public int offsetForFocus10{
-			get{return Convert.ToInt32(textBoxFocus9.Text);}
+			get{int offset; int.TryParse(textBoxFocus9.Text, out offset); return offset;}
 			set {textBoxFocus9.Text =  Convert.ToString(value);}
 		}
 		public int offsetForFocus11{
-			get{return Convert.ToInt32(textBoxFocus10.Text);}
+			get{int offset; int.TryParse(textBoxFocus10.Text, out offset); return offset;}
 			set {textBoxFocus10.Text =  Convert.ToString(value);}
 		}
 		public string PortNumber

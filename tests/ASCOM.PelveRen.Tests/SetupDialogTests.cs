@@ -22,15 +22,17 @@ namespace ASCOM.PelveRen.Tests
         static void Edit(Form dialog)
         {
             Driver.Find<TextBox>(dialog, "textBoxSlot0").Text = "Red";
+            Driver.Find<TextBox>(dialog, "textBoxFocus1").Text = "";
+            Driver.Find<TextBox>(dialog, "textBoxFocus2").Text = "-";
             Driver.Find<TextBox>(dialog, "textBoxFocus8").Text = "-25";
             Driver.Find<RadioButton>(dialog, "radioButtonSize9").Checked = true;
             Driver.Find<CheckBox>(dialog, "TwoWay").Checked = false;
         }
 
         [Fact]
-        public void OkSavesTheSettings()
+        public void OkSavesTheSettingsAndAnEmptyOffsetAsZero()
         {
-            Driver.Profile("Size", "7");
+            Driver.Profile("Size", "7", "FO2", "15", "FO3", "30");
             wheel = new FilterWheel();
             Driver.Dialog(wheel, dialog => { Edit(dialog); Driver.Find<Button>(dialog, "cmdOK").PerformClick(); });
 
@@ -40,6 +42,7 @@ namespace ASCOM.PelveRen.Tests
             Assert.Equal("REV", Driver.Stored("Motion"));
             Assert.Equal("Red", Driver.Stored("FN1", "FNames"));
             Assert.Equal("-25", Driver.Stored("FO9", "FOffsets"));
+            Assert.Equal("0", Driver.Stored("FO2", "FOffsets"));
         }
 
         [Fact]
