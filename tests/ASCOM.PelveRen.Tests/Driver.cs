@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
+using System.Text;
 using System.Windows.Forms;
 using ASCOM.Utilities;
 using Xunit;
@@ -81,6 +84,23 @@ namespace ASCOM.PelveRen.Tests
             string log = Environment.GetEnvironmentVariable("WHEEL_LOG");
             using (var reader = new System.IO.StreamReader(new System.IO.FileStream(log, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite)))
                 return reader.ReadToEnd();
+        }
+
+        [DllImport("libc")]
+        static extern int readlink(string path, byte[] buffer, int size);
+
+        static string LinkTarget(string path)
+        {
+            byte[] buffer = new byte[256];
+            int length = readlink(path, buffer, buffer.Length);
+            return length < 0 ? null : Encoding.UTF8.GetString(buffer, 0, length);
+        }
+
+        // Whether this process still holds the wheel's port open: a descriptor on socat's pty.
+        public static bool PortOpen()
+        {
+            string pty = LinkTarget(WheelPort);
+            return Directory.GetFiles("/proc/self/fd").Any(fd => LinkTarget(fd) == pty);
         }
 
         public static int InitialiseFrames()

@@ -80,6 +80,57 @@ namespace ASCOM.PelveRen.Tests
         }
 
         [Fact]
+        public void ResetWithoutAConnectionOnlySaves()
+        {
+            Driver.Profile("ComPort", Driver.WheelPort, "Size", "7");
+            wheel = new FilterWheel();
+            int initialised = Driver.InitialiseFrames();
+            Driver.Dialog(wheel, dialog =>
+            {
+                Driver.Find<TextBox>(dialog, "textBoxSlot0").Text = "Red";
+                Driver.Find<Button>(dialog, "cmdRetry").PerformClick();
+            });
+
+            Assert.Equal("Red", Driver.Stored("FN1", "FNames"));
+            Assert.Equal(initialised, Driver.InitialiseFrames());
+        }
+
+        [Fact]
+        public void ASmallerWheelSizeTurnsTheWheelToItsNewLastFilter()
+        {
+            Driver.Profile("ComPort", Driver.WheelPort, "Size", "7");
+            wheel = new FilterWheel();
+            wheel.Connected = true;
+            WheelTests.MoveTo(wheel, 6);
+            Driver.Dialog(wheel, dialog =>
+            {
+                Driver.Find<RadioButton>(dialog, "radioButtonSize5").Checked = true;
+                Driver.Find<Button>(dialog, "cmdOK").PerformClick();
+            });
+
+            short position = -1;
+            for (int i = 0; i < 100 && (position = wheel.Position) == -1; i++)
+                System.Threading.Thread.Sleep(50);
+            Assert.Equal(4, position);
+        }
+
+        [Fact]
+        public void ChoosingUsbWhileConnectedClosesTheSerialPort()
+        {
+            Driver.Profile("ComPort", Driver.WheelPort, "Size", "7");
+            wheel = new FilterWheel();
+            wheel.Connected = true;
+            // The USB connect that follows needs Windows' hid.dll and fails here; only the old
+            // port is checked.
+            Record.Exception(() => Driver.Dialog(wheel, dialog =>
+            {
+                Driver.Find<ListBox>(dialog, "ListPort").SelectedItem = "_USB_";
+                Driver.Find<Button>(dialog, "cmdOK").PerformClick();
+            }));
+            Assert.False(Driver.PortOpen());
+        }
+
+        [Fact]
         public void ChoosingTheWheelsPortConnectsToIt()
         {
             Driver.Profile("Size", "7");

@@ -20,7 +20,7 @@ namespace ASCOM.PelveRen.Tests
         }
 
         // Moves and polls as a client does; returns the readings until the wheel arrives.
-        static string MoveTo(FilterWheel wheel, short position)
+        internal static string MoveTo(FilterWheel wheel, short position)
         {
             wheel.Position = position;
             string readings = "";
@@ -106,11 +106,23 @@ namespace ASCOM.PelveRen.Tests
         }
 
         [Fact]
-        public void DisposeDropsTheConnection()
+        public void DisposeDropsTheConnectionAndClosesThePort()
         {
             Connect();
+            Assert.True(Driver.PortOpen());
             wheel.Dispose();
             Assert.False(wheel.Connected);
+            Assert.False(Driver.PortOpen());
+        }
+
+        [Fact]
+        public void ASecondDriverComingAndGoingLeavesTheFirstOneWorking()
+        {
+            Connect();
+            MoveTo(wheel, 0);
+            new FilterWheel().Dispose();
+            Driver.WithForms(() => MoveTo(wheel, 2));
+            Assert.Equal(2, wheel.Position);
         }
     }
 }
