@@ -82,7 +82,7 @@ namespace ASCOM.PelveRen.Tests
         public static string WheelLog()
         {
             string log = Environment.GetEnvironmentVariable("WHEEL_LOG");
-            using (var reader = new System.IO.StreamReader(new System.IO.FileStream(log, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite)))
+            using (var reader = new StreamReader(new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
                 return reader.ReadToEnd();
         }
 

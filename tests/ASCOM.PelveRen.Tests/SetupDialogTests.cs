@@ -59,40 +59,28 @@ namespace ASCOM.PelveRen.Tests
         }
 
         [Fact]
-        public void ResetSavesAndInitialisesTheWheelOnce()
+        public void ResetSavesAndInitialisesOnlyAConnectedWheelOnce()
         {
             Driver.Profile("ComPort", Driver.WheelPort, "Size", "7");
             wheel = new FilterWheel();
-            wheel.Connected = true;
-            wheel.Position = 3;
-            int initialised = Driver.InitialiseFrames();
-            Driver.Dialog(wheel, dialog =>
+            Action<string> reset = name => Driver.Dialog(wheel, dialog =>
             {
-                Driver.Find<TextBox>(dialog, "textBoxSlot0").Text = "Red";
+                Driver.Find<TextBox>(dialog, "textBoxSlot0").Text = name;
                 Driver.Find<Button>(dialog, "cmdRetry").PerformClick();
             });
-
-            Assert.Equal(initialised + 1, Driver.InitialiseFrames());
+            int initialised = Driver.InitialiseFrames();
+            reset("Red");
+            Assert.Equal(initialised, Driver.InitialiseFrames());
             Assert.Equal("Red", Driver.Stored("FN1", "FNames"));
+
+            wheel.Connected = true;
+            wheel.Position = 3;
+            reset("Blue");
+            Assert.Equal(initialised + 1, Driver.InitialiseFrames());
+            Assert.Equal("Blue", Driver.Stored("FN1", "FNames"));
             wheel.Connected = false;
             wheel.Connected = true;
             Assert.Equal(0, wheel.Position);
-        }
-
-        [Fact]
-        public void ResetWithoutAConnectionOnlySaves()
-        {
-            Driver.Profile("ComPort", Driver.WheelPort, "Size", "7");
-            wheel = new FilterWheel();
-            int initialised = Driver.InitialiseFrames();
-            Driver.Dialog(wheel, dialog =>
-            {
-                Driver.Find<TextBox>(dialog, "textBoxSlot0").Text = "Red";
-                Driver.Find<Button>(dialog, "cmdRetry").PerformClick();
-            });
-
-            Assert.Equal("Red", Driver.Stored("FN1", "FNames"));
-            Assert.Equal(initialised, Driver.InitialiseFrames());
         }
 
         [Fact]
