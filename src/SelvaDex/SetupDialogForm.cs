@@ -235,10 +235,9 @@ public class SetupDialogForm : System.Windows.Forms.Form
 
 
 
-		public bool forwardOnly
+		public bool twoWayMotion
 		{
-			// Returns true when the "2 way" box is checked, the reverse of what the property name
-			// says. Callers depend on this mapping, so keep the two in step when changing either.
+			// True when the "2 way" box is checked.
 			get { 
 			     if( TwoWay.Checked ) return true;
 			     return false;
