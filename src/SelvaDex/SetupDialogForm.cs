@@ -208,7 +208,7 @@ public class SetupDialogForm : System.Windows.Forms.Form
 				portIndex = 0;
 				// lastPort keeps the requested name even when it could not be matched and USB was
 				// chosen instead.
-				lastPort = Convert.ToString (value);
+				lastPort = value;
 
 				// USB devices не имеют COM-Port
 				if (lastPort !="_USB_") 
