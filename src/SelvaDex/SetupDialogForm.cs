@@ -80,8 +80,8 @@ public class SetupDialogForm : System.Windows.Forms.Form
 
 			// The version shown is the one in the assembly's file on disk, which replaces the
 			// designer's placeholder text.
-			string codeBase = System.Reflection.Assembly.GetAssembly (GetType ()).Location;
-			System.Reflection.AssemblyName an = System.Reflection.AssemblyName.GetAssemblyName (codeBase);
+			string assemblyFile = System.Reflection.Assembly.GetAssembly (GetType ()).Location;
+			System.Reflection.AssemblyName an = System.Reflection.AssemblyName.GetAssemblyName (assemblyFile);
 			VersionLabel.Text = "Driver Version - " + an.Version.ToString ();
 
             
