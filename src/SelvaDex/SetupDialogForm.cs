@@ -22,7 +22,7 @@ public class SetupDialogForm : System.Windows.Forms.Form
 		private System.Windows.Forms.TextBox textBoxSlot5;
 		private System.Windows.Forms.TextBox textBoxSlot6;
 		private System.Windows.Forms.GroupBox groupBoxFilterSetup;
-		private System.Windows.Forms.Label label1FocusOffset;
+		private System.Windows.Forms.Label labelFocusOffset;
 		private System.Windows.Forms.Label labelFilterName;
 		private System.Windows.Forms.Label labelSlot6;
 		private System.Windows.Forms.Label labelSlot5;
@@ -57,7 +57,7 @@ public class SetupDialogForm : System.Windows.Forms.Form
 		private System.Windows.Forms.Label labelSlot10;
 		private System.Windows.Forms.Label labelSlot9;
 		private System.Windows.Forms.Label labelSlot8;
-		private System.Windows.Forms.Label labeSlot7;
+		private System.Windows.Forms.Label labelSlot7;
 		private System.Windows.Forms.TextBox textBoxSlot10;
 		private System.Windows.Forms.TextBox textBoxSlot7;
 		private System.Windows.Forms.TextBox textBoxSlot8;
@@ -488,12 +488,12 @@ public class SetupDialogForm : System.Windows.Forms.Form
 			this.labelSlot10 = new System.Windows.Forms.Label();
 			this.labelSlot9 = new System.Windows.Forms.Label();
 			this.labelSlot8 = new System.Windows.Forms.Label();
-			this.labeSlot7 = new System.Windows.Forms.Label();
+			this.labelSlot7 = new System.Windows.Forms.Label();
 			this.textBoxSlot10 = new System.Windows.Forms.TextBox();
 			this.textBoxSlot7 = new System.Windows.Forms.TextBox();
 			this.textBoxSlot8 = new System.Windows.Forms.TextBox();
 			this.textBoxSlot9 = new System.Windows.Forms.TextBox();
-			this.label1FocusOffset = new System.Windows.Forms.Label();
+			this.labelFocusOffset = new System.Windows.Forms.Label();
 			this.labelFilterName = new System.Windows.Forms.Label();
 			this.labelSlot6 = new System.Windows.Forms.Label();
 			this.labelSlot5 = new System.Windows.Forms.Label();
@@ -638,7 +638,7 @@ public class SetupDialogForm : System.Windows.Forms.Form
 			this.groupBoxFilterSetup.Controls.Add(this.labelSlot10);
 			this.groupBoxFilterSetup.Controls.Add(this.labelSlot9);
 			this.groupBoxFilterSetup.Controls.Add(this.labelSlot8);
-			this.groupBoxFilterSetup.Controls.Add(this.labeSlot7);
+			this.groupBoxFilterSetup.Controls.Add(this.labelSlot7);
 			this.groupBoxFilterSetup.Controls.Add(this.textBoxSlot10);
 			this.groupBoxFilterSetup.Controls.Add(this.textBoxSlot7);
 			this.groupBoxFilterSetup.Controls.Add(this.textBoxSlot8);
@@ -650,7 +650,7 @@ public class SetupDialogForm : System.Windows.Forms.Form
 			this.groupBoxFilterSetup.Controls.Add(this.textBoxFocus2);
 			this.groupBoxFilterSetup.Controls.Add(this.textBoxFocus1);
 			this.groupBoxFilterSetup.Controls.Add(this.textBoxFocus0);
-			this.groupBoxFilterSetup.Controls.Add(this.label1FocusOffset);
+			this.groupBoxFilterSetup.Controls.Add(this.labelFocusOffset);
 			this.groupBoxFilterSetup.Controls.Add(this.labelFilterName);
 			this.groupBoxFilterSetup.Controls.Add(this.labelSlot6);
 			this.groupBoxFilterSetup.Controls.Add(this.labelSlot5);
@@ -700,14 +700,14 @@ public class SetupDialogForm : System.Windows.Forms.Form
 			this.labelSlot8.TabIndex = 43;
 			this.labelSlot8.Text = "Filter 9";
 			// 
-			// labeSlot7
+			// labelSlot7
 			// 
-			this.labeSlot7.AutoSize = true;
-			this.labeSlot7.Location = new System.Drawing.Point(32, 294);
-			this.labeSlot7.Name = "labeSlot7";
-			this.labeSlot7.Size = new System.Drawing.Size(38, 13);
-			this.labeSlot7.TabIndex = 42;
-			this.labeSlot7.Text = "Filter 8";
+			this.labelSlot7.AutoSize = true;
+			this.labelSlot7.Location = new System.Drawing.Point(32, 294);
+			this.labelSlot7.Name = "labelSlot7";
+			this.labelSlot7.Size = new System.Drawing.Size(38, 13);
+			this.labelSlot7.TabIndex = 42;
+			this.labelSlot7.Text = "Filter 8";
 			// 
 			// textBoxSlot10
 			// 
@@ -747,14 +747,14 @@ public class SetupDialogForm : System.Windows.Forms.Form
 			this.textBoxSlot9.Text = "Filter 10";
 			this.textBoxSlot9.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
 			// 
-			// label1FocusOffset
+			// labelFocusOffset
 			// 
-			this.label1FocusOffset.AutoSize = true;
-			this.label1FocusOffset.Location = new System.Drawing.Point(217, 26);
-			this.label1FocusOffset.Name = "label1FocusOffset";
-			this.label1FocusOffset.Size = new System.Drawing.Size(67, 13);
-			this.label1FocusOffset.TabIndex = 29;
-			this.label1FocusOffset.Text = "Focus Offset";
+			this.labelFocusOffset.AutoSize = true;
+			this.labelFocusOffset.Location = new System.Drawing.Point(217, 26);
+			this.labelFocusOffset.Name = "labelFocusOffset";
+			this.labelFocusOffset.Size = new System.Drawing.Size(67, 13);
+			this.labelFocusOffset.TabIndex = 29;
+			this.labelFocusOffset.Text = "Focus Offset";
 			// 
 			// labelFilterName
 			// 
