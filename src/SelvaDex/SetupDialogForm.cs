@@ -210,7 +210,7 @@ public class SetupDialogForm : System.Windows.Forms.Form
 				// chosen instead.
 				lastPort = value;
 
-				// USB devices не имеют COM-Port
+				// USB devices have no COM port
 				if (lastPort !="_USB_") 
 				{
 					int n = 1;
